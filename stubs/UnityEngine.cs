@@ -79,11 +79,7 @@ namespace UnityEngine
 		{
 			var c = new T { gameObject = this, name = name };
 			components.Add(c);
-			if (c is MonoBehaviour b)
-			{
-				Engine.behaviours.Add(b);
-				if (!Engine.loading && activeInHierarchy) b.Wake();
-			}
+			if (c is MonoBehaviour b && !Engine.loading && activeInHierarchy) b.Wake();
 			return c;
 		}
 
@@ -173,6 +169,7 @@ namespace UnityEngine
 			if (!awake)
 			{
 				awake = true;
+				Engine.behaviours.Add(this);
 				Call("Awake");
 			}
 			if (enabled && !onEnabled && gameObject.activeInHierarchy)
