@@ -13,7 +13,14 @@ public static class Program
 		{
 			if (line.Trim() == "") continue;
 			Console.WriteLine("> " + line);
-			Game.Do(line);
+			try
+			{
+				Game.Do(line);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("cannot play this line: " + e.Message);
+			}
 		}
 	}
 }
