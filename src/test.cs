@@ -89,6 +89,7 @@ public class test : MonoBehaviour {
 			// seconds later.
 			GetComponent<Animator> ().SetBool ("Button", false);
 			left.GetComponent<Button> ().interactable = false;
+			right.GetComponent<Button> ().interactable = false;
 			StartCoroutine ("wait");
 		}
 

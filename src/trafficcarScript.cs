@@ -42,14 +42,12 @@ public class trafficcarScript : MonoBehaviour {
 		
 		if (col.gameObject.tag == "Player") {
 			
-			// The animations are stopped even here, so they stay stopped after the car resumes
-			// moving.
 			gameObject.GetComponent<splineMove> ().Resume ();
 
-			gameObject.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Animation>().Stop ();
-			gameObject.transform.GetChild(0).transform.GetChild(1).gameObject.GetComponent<Animation>().Stop ();
-			gameObject.transform.GetChild(0).transform.GetChild(2).gameObject.GetComponent<Animation>().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation>().Stop ();
+			gameObject.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Animation>().Play ();
+			gameObject.transform.GetChild(0).transform.GetChild(1).gameObject.GetComponent<Animation>().Play ();
+			gameObject.transform.GetChild(0).transform.GetChild(2).gameObject.GetComponent<Animation>().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation>().Play ();
 		}
 
 	}

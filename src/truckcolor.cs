@@ -21,10 +21,9 @@ public class truckcolor : MonoBehaviour {
 					mats [0] = colors [1];
 					rend.materials = mats;
 				} else {
-					// On the default branch the array is never assigned back, so the renderer
-					// keeps its current material.
 					mats = rend.materials;
 					mats [0] = colors [0];
+					rend.materials = mats;
 				}
 			}
 	}

@@ -182,6 +182,7 @@ public class MainMenuTests
 		Assert.Equal("You Need 1500 XPs to Buy This Truck.", trucks.buyText.text);
 		Assert.True(trucks.Lockeddialoge.activeSelf);
 		Assert.False(trucks.left.GetComponent<Button>().interactable);
+		Assert.False(trucks.right.GetComponent<Button>().interactable);
 		Play.Lines("wait 1");
 		Assert.True(trucks.totalobjects[1].activeSelf);
 		Assert.False(trucks.totalobjects[0].activeSelf);
