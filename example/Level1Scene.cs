@@ -51,7 +51,6 @@ public static class Level1Scene
 		gsh.nextbutton = New("NextButton", gsh.level_complete);
 		gsh.RateUsDialogue = Panel("RateUsDialog", canvas);
 		gsh.camPos = New("CamPos");
-		gsh.LongDriveRandomPositions = new Transform[0];
 		var props = New("Props");
 		gsh.LevelProps = new[] { New("Barrels", props), New("Crates", props), New("Sandbags", props) };
 
@@ -127,7 +126,6 @@ public static class Level1Scene
 		submarine.DownSpeed = 20;
 		submarine.forwardStart = 9;
 
-		var heliSound = New("HeliSound", null, false);
 		var heliData = New("HelicopterData", null, false);
 		var heli = New("Helicopter", heliData);
 		heli.tag = "Player";
@@ -167,7 +165,6 @@ public static class Level1Scene
 			la.HeliModal = heli;
 			la.Helicopter = heli;
 			la.HelicopterSpawnPos = heliSpawn;
-			la.HeliSound = heliSound;
 			la.HeliArrow = heliArrow.gameObject;
 			la.arrow = arrow.gameObject;
 			la.GamePlayScript = manager;
@@ -186,7 +183,6 @@ public static class Level1Scene
 			la.ParkingObjects = new[] { Spot("Parking1", level, n == 1, false, bar), n == 5 ? Spot("LandingPad", level, true, true, bar) : Spot("Parking2", level, false, true, bar) };
 			la.ParkingObjects[0].transform.position = new Vector3(0, 0, 50);
 			la.ParkingObjects[1].transform.position = new Vector3(50, 0, 50);
-			la.Total_Parkings = 2;
 		}
 		var criminals = New("Criminals", gsh.totalLevels[1], false);
 		for (int i = 0; i < 2; i++)

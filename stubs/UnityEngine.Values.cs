@@ -65,11 +65,7 @@ namespace UnityEngine
 		Transform parentTransform;
 		Vector3 angles;
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent => parentTransform;
 
 		public void SetParent(Transform p)
 		{
