@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using CnControls;
+using Crosspiration;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,6 +22,12 @@ public static class Game
 	/// What a scene's buttons do beside calling their handler, as their click lists would hold it.
 	/// </summary>
 	public static Dictionary<string, Action> bindings = new Dictionary<string, Action>();
+
+	/// <summary>
+	/// The scene's buttons by the tap that reaches them ("Class.method", with the argument where the
+	/// button passes one): a handler that has them is reached only through one on screen.
+	/// </summary>
+	public static Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
 
 	static Game()
 	{
@@ -102,16 +109,23 @@ public static class Game
 	}
 
 	/// <summary>
-	/// Taps the button bound to Class.method on the active component of that class.
+	/// Taps the button bound to Class.method on the active component of that class. The store's
+	/// answers are not buttons.
 	/// </summary>
 	static void Tap(string[] words)
 	{
 		var name = words[0].Split('.');
 		var target = Engine.FindAll<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == name[0] && b.enabled);
 		var method = target?.GetType().GetMethod(name[1]);
-		if (method == null)
+		if (method == null || target is IGSSInAppPurchases && typeof(IGSSInAppPurchases).GetMethod(name[1]) != null)
 		{
 			Console.WriteLine("no button for " + words[0]);
+			return;
+		}
+		var tap = string.Join(" ", words);
+		if (buttons.Keys.Any(k => k.Split(' ')[0] == words[0]) && !(buttons.TryGetValue(tap, out var button) && CanTap(button)))
+		{
+			Console.WriteLine("nothing happens: no button for " + tap + " is on screen and interactable");
 			return;
 		}
 		var args = method.GetParameters().Select(p => Argument(p.ParameterType, words[1])).ToArray();
@@ -124,6 +138,12 @@ public static class Game
 			Console.WriteLine(e.InnerException.GetType().Name + " in " + words[0] + ": " + e.InnerException.Message);
 		}
 		if (bindings.TryGetValue(words[0], out var bound)) bound();
+	}
+
+	static bool CanTap(GameObject button)
+	{
+		var ui = button.GetComponent<Button>();
+		return button.activeInHierarchy && (ui == null || ui.interactable);
 	}
 
 	static object Argument(Type type, string word)

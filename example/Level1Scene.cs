@@ -17,6 +17,7 @@ public static class Level1Scene
 	{
 		screens.Clear();
 		bindings.Clear();
+		buttons.Clear();
 		var canvas = New("Canvas");
 		var sound = Add<soundManagerGamePlay>("SoundManager");
 		sound.gp = Add<AudioSource>("GameplayMusic", sound.gameObject);
@@ -49,6 +50,7 @@ public static class Level1Scene
 		gsh.level_fail = Panel("LevelFailDialog", canvas);
 		gsh.level_complete = Panel("LevelCompleteDialog", canvas);
 		gsh.nextbutton = New("NextButton", gsh.level_complete);
+		buttons["Gameplay_Script_Handler.next_button_pressed"] = gsh.nextbutton;
 		gsh.RateUsDialogue = Panel("RateUsDialog", canvas);
 		gsh.camPos = New("CamPos");
 		var props = New("Props");
@@ -92,7 +94,7 @@ public static class Level1Scene
 		{
 			var vehicle = vehicles[v] = New(VehicleNames[v], null, false);
 			vehicle.tag = "Player";
-			vehicle.AddComponent<Rigidbody>().isKinematic = true;
+			vehicle.AddComponent<Rigidbody>().isKinematic = v == 0;
 			vehicle.AddComponent<RCC_CarControllerV3>();
 			vehicle.AddComponent<Collider>();
 			for (int c = 0; c < 9; c++) New(VehicleNames[v] + "Part" + c, vehicle, c != 8);
@@ -103,6 +105,7 @@ public static class Level1Scene
 		var rcc = New("RCCCamera", null, false);
 		rcc.tag = "MainCamera";
 		rcc.AddComponent<RCC_Camera>();
+		gsh.Rcc_maincamera = rcc;
 		Add<Camera>("Camera", New("Pivot", rcc));
 		var shipCamera = New("ShipCamera", null, false);
 		shipCamera.tag = "MainCamera";

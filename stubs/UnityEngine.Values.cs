@@ -226,11 +226,3 @@ namespace UnityEngine.SceneManagement
 		public static void LoadSceneAsync(string name) => Engine.RequestScene(name);
 	}
 }
-
-namespace UnityEngine.Purchasing
-{
-	// Unity IAP: StoreScript only imports the namespace.
-	internal static class Declared
-	{
-	}
-}

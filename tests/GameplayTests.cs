@@ -32,8 +32,8 @@ public class GameplayTests
 	[InlineData(7, "Ship")]
 	public void LevelStartsWithItsVehicleObjectiveAndTimer(int level, string vehicle)
 	{
-		Play.Launch();
-		var printed = Play.Lines("Menus_Script_Handler.PlayLevel " + level);
+		Play.Launch(level);
+		var printed = Play.Select(level);
 		Assert.Contains("[analytics] level started " + level, printed);
 		Assert.True(Gsh.totalLevels[level].activeSelf);
 		Assert.Single(Gsh.LevelProps, p => p.activeSelf);
@@ -65,9 +65,10 @@ public class GameplayTests
 	public void ObjectiveOkStartsTimerFreesVehicleAndFindsCamera()
 	{
 		Play.Launch();
-		Play.Lines("Menus_Script_Handler.PlayLevel 1", "wait 2.5", "Gameplay_Script_Handler.Ok_dailoug_pressed");
+		Play.Select(1);
+		Play.Lines("wait 2.5", "Gameplay_Script_Handler.Ok_dailoug_pressed");
 		Assert.False(Gsh.objective_dailoug.activeSelf);
-		Assert.False(Gsh.Truck.GetComponent<Rigidbody>().isKinematic);
+		Assert.False(Player.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(Gsh.gp_4.activeSelf);
 		Play.Lines("wait 1");
 		Assert.Equal("01:59", Gsh.GetComponent<TimeScript>().TimerText.text);
@@ -121,7 +122,7 @@ public class GameplayTests
 	[InlineData(3, "Jeep")]
 	public void MiddleSpotSwapsVehicle(int level, string vehicle)
 	{
-		Play.Launch();
+		Play.Launch(level);
 		Play.Level(level);
 		Park("Parking1");
 		Assert.True(Gsh.objective_dailoug.activeSelf);
@@ -133,7 +134,7 @@ public class GameplayTests
 	[Fact]
 	public void HelicopterLevelFliesToItsLandingPad()
 	{
-		Play.Launch();
+		Play.Launch(5);
 		Play.Level(5);
 		Assert.Equal(Larch.HelicopterSpawnPos.transform.position.y, Player.transform.position.y);
 		Assert.True(Larch.Helicontrol.activeSelf);
@@ -151,7 +152,7 @@ public class GameplayTests
 	[InlineData(7)]
 	public void EveryLevelPlaysToItsCompleteDialog(int level)
 	{
-		Play.Launch(() => PlayerPrefs.SetInt(GameConstants.unlockLevelPref, level));
+		Play.Launch(level);
 		var printed = Win(level);
 		Assert.True(Gsh.level_complete.activeSelf);
 		Assert.Contains("[analytics] level completed " + level, printed);
@@ -185,9 +186,9 @@ public class GameplayTests
 	[Fact]
 	public void WinOfAnOlderLevelUnlocksNothingAndOnlyTheFirstEndingCounts()
 	{
-		Play.Launch(() => PlayerPrefs.SetInt(GameConstants.unlockLevelPref, 4));
+		Play.Launch(7);
 		Win(6);
-		Assert.Equal(4, PlayerPrefs.GetInt(GameConstants.unlockLevelPref));
+		Assert.Equal(7, PlayerPrefs.GetInt(GameConstants.unlockLevelPref));
 		Play.Lines("enter Water");
 		Assert.False(Gsh.level_fail.activeSelf);
 		Gsh.level_complete_dailoug();
@@ -197,19 +198,19 @@ public class GameplayTests
 	[Fact]
 	public void EveryFourthWinAsksToRateFirstUnlessNeverWasChosen()
 	{
-		Play.Launch(() => PlayerPrefs.SetInt("RateIt", 4));
+		Play.Launch(6, () => PlayerPrefs.SetInt("RateIt", 4));
 		Win(6);
 		Assert.True(Gsh.RateUsDialogue.activeSelf);
 		Assert.False(Gsh.level_complete.activeSelf);
 		Assert.Contains("[store] rate page", Play.Lines("Gameplay_Script_Handler.RateUsClicked"));
 		Assert.True(Gsh.level_complete.activeSelf);
 
-		Play.Launch(() => PlayerPrefs.SetInt("RateIt", 8));
+		Play.Launch(6, () => PlayerPrefs.SetInt("RateIt", 8));
 		Win(6);
 		Play.Lines("Gameplay_Script_Handler.NotNowClicked");
 		Assert.True(Gsh.level_complete.activeSelf);
 
-		Play.Launch(() =>
+		Play.Launch(6, () =>
 		{
 			PlayerPrefs.SetInt("RateIt", 4);
 			PlayerPrefs.SetInt("RateUs", 1);
@@ -224,7 +225,7 @@ public class GameplayTests
 	[InlineData(7, "ShipObstacle", true)]
 	public void WaterAndShipObstacleFailTheLevel(int level, string trigger, bool radar)
 	{
-		Play.Launch();
+		Play.Launch(level);
 		Play.Level(level);
 		var printed = Play.Lines("enter " + trigger);
 		Assert.True(Gsh.level_fail.activeSelf);
@@ -239,7 +240,7 @@ public class GameplayTests
 	[Fact]
 	public void TimerCountsDownHoldsWhileStoppedAndFailsAtZero()
 	{
-		Play.Launch();
+		Play.Launch(5);
 		Play.Level(5);
 		var timer = Gsh.GetComponent<TimeScript>();
 		Play.Lines("wait 1");
@@ -260,7 +261,10 @@ public class GameplayTests
 	public void PauseFreezesTheGameAndResumeUndoesIt()
 	{
 		Play.Launch();
-		Play.Level(1);
+		Play.Select(1);
+		Assert.DoesNotContain("Exception", Play.Lines("wait 2.5", "key Escape", "Gameplay_Script_Handler.resume_game_play"));
+		Assert.Equal(1, Time.timeScale);
+		Play.Lines("Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 1.5");
 		var printed = Play.Lines("key Escape");
 		Assert.True(Gsh.pause_dailoug.activeSelf);
 		Assert.True(Time.timeScale < 0.001f);
@@ -285,26 +289,29 @@ public class GameplayTests
 	[Fact]
 	public void RestartHomeAndNextLoadTheirScenes()
 	{
-		Play.Launch();
+		Play.Launch(3);
 		Play.Level(3);
 		Play.Lines("Gameplay_Script_Handler.restart_game_play");
 		Assert.Equal(3, Gsh.selectedLevel_Prefs);
 		Assert.True(Gsh.totalLevels[3].activeSelf);
-		Play.Level(3);
-		Play.Lines("Gameplay_Script_Handler.next_button_pressed");
+		Assert.Contains("nothing happens", Play.Lines("Gameplay_Script_Handler.next_button_pressed"));
+		Gsh.level_complete_test = true;
+		Play.Lines("wait 0.1", "Gameplay_Script_Handler.next_button_pressed");
 		Assert.Equal(4, Gsh.selectedLevel_Prefs);
 		Play.Lines("Gameplay_Script_Handler.home");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 
-		Play.Lines("Menus_Script_Handler.PlayLevel 9");
-		Play.Lines("Gameplay_Script_Handler.next_button_pressed");
+		Play.Select(1);
+		Gsh.level_complete_test = true;
+		PlayerPrefs.SetInt(GameConstants.currentLevelPref, 9);
+		Play.Lines("wait 0.1", "Gameplay_Script_Handler.next_button_pressed");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void CameraResetHornAndDislike()
 	{
-		Play.Launch();
+		Play.Launch(6);
 		Play.Level(6);
 		var cameras = new[] { Gsh.main_camera, Gsh.second_camera, Gsh.third_camera };
 		for (int i = 1; i <= 3; i++)
@@ -325,7 +332,7 @@ public class GameplayTests
 	[Fact]
 	public void VehicleSetupsMakeThatVehicleCurrent()
 	{
-		Play.Launch();
+		Play.Launch(6);
 		Play.Level(6);
 		Play.Lines("LevelsArchitecture.TankTruckActiveMiddle");
 		Assert.Equal(4, GameConstants.vehicleNo);

@@ -31,8 +31,9 @@ public class LevelScriptsTests
 	[Fact]
 	public void WeatherSetsSkyAndRainOnlyWhenRainy()
 	{
-		Play.Launch();
-		Play.Lines("Menus_Script_Handler.PlayLevel 6", "wait 0.1");
+		Play.Launch(6);
+		Play.Select(6);
+		Play.Lines("wait 0.1");
 		bool rainy = false, dry = false;
 		for (int i = 0; i < 60 && !(rainy && dry); i++)
 		{
@@ -52,7 +53,7 @@ public class LevelScriptsTests
 	[Fact]
 	public void ShipDivesRisesToItsLimitAndMovesOnlyUnderwater()
 	{
-		Play.Launch();
+		Play.Launch(2);
 		Play.Level(2);
 		var ship = Larch.submarine.transform;
 		var body = Larch.submarine.GetComponent<Rigidbody>();
@@ -85,7 +86,7 @@ public class LevelScriptsTests
 	[InlineData("TrafficVehicle")]
 	public void TrafficHaltsWhileThePlayerIsInItsTrigger(string car)
 	{
-		Play.Launch();
+		Play.Launch(3);
 		Play.Level(3);
 		var wheels = Named(car).GetChild(0);
 		float z = Named(car).position.z;
@@ -101,7 +102,7 @@ public class LevelScriptsTests
 	[Fact]
 	public void LevelTriggersShowTheirObjects()
 	{
-		Play.Launch();
+		Play.Launch(3);
 		Play.Level(3);
 		var stuff = Play.Find<basetriger>().basestuff;
 		Play.Lines("enter BaseTrigger");
@@ -132,8 +133,9 @@ public class LevelScriptsTests
 	[Fact]
 	public void SubmarineCutSceneShowsCharacterAfterFourteenSeconds()
 	{
-		Play.Launch();
-		Play.Lines("Menus_Script_Handler.PlayLevel 2", "wait 13.9");
+		Play.Launch(2);
+		Play.Select(2);
+		Play.Lines("wait 13.9");
 		var cut = Play.Find<SubmirineCutSceneHandler>();
 		Assert.False(cut.character.activeSelf);
 		Play.Lines("wait 0.2");
@@ -144,7 +146,7 @@ public class LevelScriptsTests
 	[Fact]
 	public void PropsMoveAndTurn()
 	{
-		Play.Launch();
+		Play.Launch(6);
 		Play.Level(6);
 		var drop = Named("Drop").position.z;
 		var sky = Named("SkyDome").eulerAngles.z;
@@ -163,7 +165,7 @@ public class LevelScriptsTests
 	[Fact]
 	public void DrivingButtonsTiltAndHandbrakeSounds()
 	{
-		Play.Launch();
+		Play.Launch(6);
 		Play.Level(6);
 		Play.Lines("carcontrolbuttonsanim.racedown Accelerator", "carcontrolbuttonsanim.rightbuttondown SteerRight", "carcontrolbuttonsanim.handbrakedown Handbrake", "wait 1");
 		Assert.Equal(45, Named("Accelerator").eulerAngles.x, 1);
@@ -182,7 +184,7 @@ public class LevelScriptsTests
 	[InlineData(2)]
 	public void TruckTakesTheSelectedTrucksColours(int truck)
 	{
-		Play.Launch(() => PlayerPrefs.SetInt("TruckSelected", truck));
+		Play.Launch(6, () => PlayerPrefs.SetInt("TruckSelected", truck));
 		Play.Level(6);
 		var parts = Larch.vehicle[0].transform;
 		var colors = parts.GetChild(1).GetComponent<truckcolor>().colors;

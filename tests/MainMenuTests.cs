@@ -31,7 +31,7 @@ public class MainMenuTests
 		Assert.Equal(0.3f, Menu.soundManagerGamePlayhandler.MainMenuMusic.volume);
 		Assert.False(Menu.RemoveAdsButton.activeSelf);
 		PlayerPrefs.SetInt("RemoveAds", 0);
-		Play.Lines("Menus_Script_Handler.PlayLevel 1");
+		Play.Select(1);
 		Assert.Contains("[ads] banner", Play.Lines("Gameplay_Script_Handler.home", "wait 0.02"));
 	}
 
@@ -68,8 +68,8 @@ public class MainMenuTests
 	[Fact]
 	public void PlayLevelAsksAdAndLoadsThatLevel()
 	{
-		Play.Launch();
-		Assert.Contains("[ads] interstitial 5", Play.Lines("Menus_Script_Handler.PlayLevel 3"));
+		Play.Launch(3);
+		Assert.Contains("[ads] interstitial 5", Play.Select(3));
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal(3, PlayerPrefs.GetInt(GameConstants.currentLevelPref));
 		Assert.True(Gameplay_Script_Handler.gsh.totalLevels[3].activeSelf);
@@ -82,7 +82,8 @@ public class MainMenuTests
 		Play.Lines("Menus_Script_Handler.WatchVideoClicked 4");
 		Assert.Equal(4, Gameplay_Script_Handler.gsh.selectedLevel_Prefs);
 		Assert.True(GameConstants.isWatchVideoPlayLevel);
-		Play.Lines("Gameplay_Script_Handler.next_button_pressed");
+		Gameplay_Script_Handler.gsh.level_complete_test = true;
+		Play.Lines("wait 0.1", "Gameplay_Script_Handler.next_button_pressed");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 	}
 
@@ -101,7 +102,8 @@ public class MainMenuTests
 	public void UnpaidPurchasesChangeNothingAndPaidOnesDoTheirWork()
 	{
 		Play.Launch();
-		Assert.Contains("not paid", Play.Lines("Menus_Script_Handler.RemoveAdsButtonPressed", "Menus_Script_Handler.UnlockAllButtonPressed"));
+		Assert.Contains("remove_ads not paid", Play.Lines("Menus_Script_Handler.RemoveAdsButtonPressed"));
+		Assert.Contains("unlock_all_levels not paid", Play.Lines("Menus_Script_Handler.playButton", "Menus_Script_Handler.UnlockAllButtonPressed"));
 		Assert.True(Menu.RemoveAdsButton.activeSelf);
 		Assert.True(Menu.unlockAllButton.activeSelf);
 
@@ -112,6 +114,17 @@ public class MainMenuTests
 		Assert.False(Menu.RemoveAdsButton.activeSelf);
 		Assert.DoesNotContain("[ads]", Play.Lines("Menus_Script_Handler.PlayLevel 1", "Gameplay_Script_Handler.home", "wait 3"));
 		Assert.False(Menu.RemoveAdsButton.activeSelf);
+	}
+
+	[Fact]
+	public void LockedLevelButtonAndTypedStoreAnswerChangeNothing()
+	{
+		Play.Launch();
+		Assert.Contains("no button", Play.Lines("Menus_Script_Handler.PurchaseSuccessful " + GSSInAppPurchases.instance.SKUS[1].ID));
+		Assert.Contains("nothing happens", Play.Select(6));
+		Assert.Equal("Main_Menu", Application.loadedLevelName);
+		Assert.False(Menu.level[5].GetComponent<Button>().interactable);
+		Assert.True(Menu.unlockAllButton.activeSelf);
 	}
 
 	[Fact]
@@ -129,8 +142,9 @@ public class MainMenuTests
 		Assert.Contains("[open] http://studio-policy.example/privacy/", Play.Lines("Menus_Script_Handler.PolicyButton"));
 		Assert.Contains("[ads] exit ad", Play.Lines("key Escape"));
 		Play.Lines("Menus_Script_Handler.ButtonTruckSelection");
-		Assert.True(Play.Find<test>().truckselection.activeSelf);
-		Assert.False(Menu.main_menu_screen.activeSelf);
+		var trucks = Play.Find<test>();
+		Assert.True(trucks.truckselection.activeSelf);
+		Assert.False(trucks.mainMenu.activeSelf);
 	}
 
 	[Fact]
@@ -142,7 +156,8 @@ public class MainMenuTests
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicValue"));
 		Assert.Equal(0.3f, sound.SelectionScreenMusic.volume);
 		Assert.Equal(0.2f, sound.buttonClicked.volume);
-		Play.Lines("Menus_Script_Handler.PlayLevel 1", "soundManagerGamePlay.musicValueChanged 0.4");
+		Play.Select(1);
+		Play.Lines("soundManagerGamePlay.musicValueChanged 0.4");
 		Assert.Equal(0.4f, Gameplay_Script_Handler.gsh.soundManagerGamePlayHandler.gp.volume);
 	}
 
@@ -183,7 +198,9 @@ public class MainMenuTests
 		Assert.True(trucks.Lockeddialoge.activeSelf);
 		Assert.False(trucks.left.GetComponent<Button>().interactable);
 		Assert.False(trucks.right.GetComponent<Button>().interactable);
-		Play.Lines("wait 1");
+		Play.Lines("test.OnNextButton", "test.SelectButton", "wait 1");
+		Assert.Equal(1, trucks.truckNo);
+		Assert.Equal(-1, PlayerPrefs.GetInt("TruckSelected", -1));
 		Assert.True(trucks.totalobjects[1].activeSelf);
 		Assert.False(trucks.totalobjects[0].activeSelf);
 		Play.Lines("wait 1", "test.BuyButtonClicked");
@@ -197,6 +214,7 @@ public class MainMenuTests
 		Assert.True(trucks.selectButton.activeSelf);
 		Play.Lines("test.WatchVideoClicked");
 		Assert.Equal(800, PlayerPrefs.GetInt("XP"));
+		Assert.Equal("Main_Menu", Application.loadedLevelName);
 
 		Play.Launch();
 		Play.Lines("Menus_Script_Handler.ButtonTruckSelection", "test.SelectButton");

@@ -18,6 +18,18 @@ static class Play
 	}
 
 	/// <summary>
+	/// A new launch of a saved game that has reached (unlocked) the given level.
+	/// </summary>
+	public static string Launch(int reached, Action saved = null)
+	{
+		return Launch(() =>
+		{
+			PlayerPrefs.SetInt(GameConstants.unlockLevelPref, reached);
+			saved?.Invoke();
+		});
+	}
+
+	/// <summary>
 	/// Plays the lines and returns what the scripts, the stand-ins and the example printed.
 	/// </summary>
 	public static string Lines(params string[] lines)
@@ -47,11 +59,20 @@ static class Play
 	public static T Find<T>() => Game.Find<T>();
 
 	/// <summary>
+	/// Taps Play on the main menu, then level n's button.
+	/// </summary>
+	public static string Select(int n)
+	{
+		return Lines("Menus_Script_Handler.playButton", "Menus_Script_Handler.PlayLevel " + n);
+	}
+
+	/// <summary>
 	/// Plays level n from the menu up to the dismissed objective.
 	/// </summary>
 	public static Gameplay_Script_Handler Level(int n)
 	{
-		Lines("Menus_Script_Handler.PlayLevel " + n, "wait " + (n >= 2 && n <= 5 ? 8 : 3), "Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 1.5");
+		Select(n);
+		Lines("wait " + (n >= 2 && n <= 5 ? 8 : 3), "Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 1.5");
 		return Gameplay_Script_Handler.gsh;
 	}
 }
