@@ -31,8 +31,19 @@ public static class Game
 
 	static Game()
 	{
-		Engine.AddScene("Main_Menu", MainMenuScene.Build);
-		Engine.AddScene("Level1", Level1Scene.Build);
+		Engine.AddScene("Main_Menu", () => Build(MainMenuScene.Build));
+		Engine.AddScene("Level1", () => Build(Level1Scene.Build));
+	}
+
+	/// <summary>
+	/// A scene is built with none of the last scene's dialogs, bindings and buttons.
+	/// </summary>
+	static void Build(Action scene)
+	{
+		screens.Clear();
+		bindings.Clear();
+		buttons.Clear();
+		scene();
 	}
 
 	public static void Start()

@@ -15,9 +15,6 @@ public static class Level1Scene
 
 	public static void Build()
 	{
-		screens.Clear();
-		bindings.Clear();
-		buttons.Clear();
 		var canvas = New("Canvas");
 		var sound = Add<soundManagerGamePlay>("SoundManager");
 		sound.gp = Add<AudioSource>("GameplayMusic", sound.gameObject);

@@ -9,9 +9,6 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
-		screens.Clear();
-		bindings.Clear();
-		buttons.Clear();
 		var canvas = New("Canvas");
 		var sound = Add<soundManagerGamePlay>("SoundManager");
 		sound.MainMenuMusic = Add<AudioSource>("MainMenuMusic", sound.gameObject);
