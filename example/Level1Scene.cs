@@ -74,7 +74,7 @@ public static class Level1Scene
 		gsh.lts.directionalLight.transform.eulerAngles = new Vector3(50, 0, 0);
 		gsh.lts.directionalLight_Rotation_TimingLevel = 5;
 		gsh.lts.dividingFactor = 0.05f;
-		gsh.lts.factor_ForIntensity = 0.001f;
+		gsh.lts.factor_ForIntensity = 0.06f;
 
 		var weather = Add<WeatherSystem>("WeatherSystem");
 		weather.Rain = rain;
@@ -180,7 +180,7 @@ public static class Level1Scene
 			la.DummyTruck = New("DummyTruck" + n, level);
 			la.jeep = New("LevelJeep" + n, level);
 			la.DummyHeli = New("DummyHeli" + n, level);
-			la.ParkingObjects = new[] { Spot("Parking1", level, n == 1, false, bar), n == 5 ? Spot("LandingPad", level, true, true, bar) : Spot("Parking2", level, false, true, bar) };
+			la.ParkingObjects = new[] { Spot("Parking1", level, n == 1 || n == 5, false, bar), Spot(n == 5 ? "LandingPad" : "Parking2", level, false, true, bar) };
 			la.ParkingObjects[0].transform.position = new Vector3(0, 0, 50);
 			la.ParkingObjects[1].transform.position = new Vector3(50, 0, 50);
 		}

@@ -28,21 +28,20 @@ public class LevelTimer_System : MonoBehaviour
             // flips.
             if (directionalLight.transform.eulerAngles.x < 90f && !toggle_sunlight)
             {
-                // Intensity changes by a fixed step per frame, so the fade rate depends on frame
-                // rate.
-                directionalLight.GetComponent<Light>().intensity += factor_ForIntensity;
+                // factor_ForIntensity is the change per second.
+                directionalLight.GetComponent<Light>().intensity += factor_ForIntensity * Time.deltaTime;
 
             }
             else
             {
-                directionalLight.GetComponent<Light>().intensity -= factor_ForIntensity;
+                directionalLight.GetComponent<Light>().intensity -= factor_ForIntensity * Time.deltaTime;
             }
             // Rotates Time.deltaTime / dividingFactor degrees per second; e.g. with 10 it turns
             // 0.1 degrees each second.
             directionalLight.transform.Rotate(Time.deltaTime / dividingFactor, 0, 0);
-            // An exact float match on 90 may never occur, and eulerAngles.x can fold back before
-            // reaching it.
-            if (directionalLight.transform.eulerAngles.x == 90f)
+            // eulerAngles.x folds back below 90 once the pitch passes it, so within this frame's
+            // step of 90 counts as reaching it.
+            if (directionalLight.transform.eulerAngles.x >= 90f - Time.deltaTime / dividingFactor)
             {
                 toggle_sunlight = true;
             }

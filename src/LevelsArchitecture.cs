@@ -205,7 +205,7 @@ public class LevelsArchitecture : MonoBehaviour
 			HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[Counter].transform;
 			Counter++;
 			// Level 3 has no vehicle swap between spots. All others run ParkVehicleInTruck, which
-			// only acts for levels 2, 4, 5, 7 and 8.
+			// only acts for levels 2, 4, 7 and 8 here.
 			if (selectedLevel_Prefs == 3)
 			{
 				Debug.Log("single parking");
@@ -218,9 +218,9 @@ public class LevelsArchitecture : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Swaps vehicles after the first spot: levels 2/4/7/8 switch to the trailer truck, level 5 to
-	/// the helicopter, and level 7 then goes back to the ship. The reset button is hidden
-	/// afterwards in every case.
+	/// Swaps vehicles after the first spot: levels 2/4/7/8 switch to the trailer truck, and level 7
+	/// then goes back to the ship. Level 5 sets up the helicopter from the start, while Counter is
+	/// still 1. The reset button is hidden afterwards in every case.
 	/// </summary>
 	private IEnumerator ParkVehicleInTruck()
 	{
@@ -230,7 +230,7 @@ public class LevelsArchitecture : MonoBehaviour
 			TrailerTruck();
 		}
 
-		if (selectedLevel_Prefs == 5)
+		if (selectedLevel_Prefs == 5 && Counter == 1)
 		{
 			yield return new WaitForSeconds(0f);
 			jeep.SetActive(false);
@@ -242,9 +242,8 @@ public class LevelsArchitecture : MonoBehaviour
 			Rcccontrol.SetActive(false);
 			RcMainCam.SetActive(false);
 			Helicopter.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-			// Counter has already been incremented by Parking_Done, so this points at the spot
-			// after the one just revealed.
-			HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[Counter].transform;
+			// Counter is still 1, so this points at the first spot.
+			HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[Counter - 1].transform;
 			ShipButtonsActive();
 			if (selectedLevel_Prefs == 5)
 			{
@@ -328,7 +327,9 @@ public class LevelsArchitecture : MonoBehaviour
 		GameConstants.vehicleNo = 5;
 		vehicle[GameConstants.vehicleNo].SetActive(true);
 		shipCamera.SetActive(true);
+		RcMainCam.SetActive(false);
 		Rcccontrol.SetActive(false);
+		ButtonsDeActive();
 		ShipButtonsActive();
 		submarineControls.SetActive(true);
 		if (selectedLevel_Prefs == 7)
@@ -457,7 +458,12 @@ public class LevelsArchitecture : MonoBehaviour
 		vehicle[GameConstants.vehicleNo].SetActive(true);
 		vehicle[GameConstants.vehicleNo].transform.position = trailertruckspawn.position;
 		vehicle[GameConstants.vehicleNo].transform.eulerAngles = trailertruckspawn.transform.eulerAngles;
+		shipCamera.SetActive(false);
+		submarineControls.SetActive(false);
+		RcMainCam.SetActive(true);
 		RcMainCam.GetComponent<RCC_Camera>().SetPlayerCar(vehicle[GameConstants.vehicleNo]);
+		Rcccontrol.SetActive(true);
+		ButtonsActive();
 		if (SystemInfo.graphicsMemorySize <= 256)
 		{
 			RcMainCam.transform.GetChild(0).GetChild(0).GetComponent<Camera>().farClipPlane = 250f;

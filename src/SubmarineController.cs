@@ -197,10 +197,14 @@ public class SubmarineController : MonoBehaviour {
 
 	/// <summary>
 	/// Moves once at forwardStart after 0.1 s, then adds 0.1 when isSubmarine is set or 0.02
-	/// otherwise. Several of these can be pending at once.
+	/// otherwise. Several of these can be pending at once; those still pending once forward is
+	/// released do nothing.
 	/// </summary>
 	IEnumerator IncreaseSpeed(){
 		yield return new WaitForSeconds(0.1f);
+		if(!forward){
+			yield break;
+		}
 
 			Movable.transform.Translate(Vector3.forward * forwardStart  * Time.fixedDeltaTime);
 		if(isSubmarine){

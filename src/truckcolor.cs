@@ -9,7 +9,7 @@ public class truckcolor : MonoBehaviour {
 	private Material[] mats;
 	// Use this for initialization
 	void Start () {
-		Debug.Log ("The Player Pref val is : " + PlayerPrefs.GetString ("TruckSelected"));
+		Debug.Log ("The Player Pref val is : " + PlayerPrefs.GetInt ("TruckSelected", 0));
 			Renderer rend = GetComponent<Renderer> ();
 			if (rend != null) {
 				if (PlayerPrefs.GetInt ("TruckSelected", 0) == 2) {

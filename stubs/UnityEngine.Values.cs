@@ -80,9 +80,13 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
+		/// <summary>
+		/// A pitch past 90 degrees reads back as Unity gives it: folded below 90, yaw and roll turned
+		/// half round.
+		/// </summary>
 		public Vector3 eulerAngles
 		{
-			get { return angles; }
+			get { return angles.x > 90f && angles.x < 270f ? new Vector3(Wrap(180f - angles.x), Wrap(angles.y + 180f), Wrap(angles.z + 180f)) : angles; }
 			set { angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
 		}
 

@@ -13,11 +13,8 @@ public class GameplayTests
 	static string Win(int level)
 	{
 		Play.Level(level);
-		if (level != 5)
-		{
-			Park("Parking1");
-			Play.Lines("wait 8", "Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 3", "Gameplay_Script_Handler.Ok_dailoug_pressed");
-		}
+		Park("Parking1");
+		Play.Lines("wait 8", "Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 3", "Gameplay_Script_Handler.Ok_dailoug_pressed");
 		Park(level == 5 ? "LandingPad" : "Parking2");
 		return Play.Lines("wait 6");
 	}
@@ -129,6 +126,9 @@ public class GameplayTests
 		Assert.Equal(vehicle, Player.name);
 		Assert.Single(Larch.vehicle, v => v.activeSelf);
 		Assert.True(Larch.ParkingObjects[1].activeSelf);
+		bool ship = vehicle == "Ship";
+		Assert.All(new[] { Larch.shipCamera, Larch.submarineControls }, o => Assert.Equal(ship, o.activeSelf));
+		Assert.All(new[] { Larch.RcMainCam, Larch.Rcccontrol, Larch.GpButtons[0] }, o => Assert.Equal(!ship, o.activeSelf));
 	}
 
 	[Fact]
@@ -139,6 +139,11 @@ public class GameplayTests
 		Assert.Equal(Larch.HelicopterSpawnPos.transform.position.y, Player.transform.position.y);
 		Assert.True(Larch.Helicontrol.activeSelf);
 		Assert.False(Larch.resetButton.activeSelf);
+		Assert.Same(Larch.ParkingObjects[0].transform, Larch.HeliArrow.GetComponent<LookAtTargetController>().Target);
+		Player.transform.position = Larch.ParkingObjects[0].transform.position;
+		Park("Parking1");
+		Assert.Equal(Larch.ParkingObjects[0].transform.position, Player.transform.position);
+		Assert.True(Larch.ParkingObjects[1].activeSelf);
 		Assert.Same(Larch.ParkingObjects[1].transform, Larch.HeliArrow.GetComponent<LookAtTargetController>().Target);
 	}
 

@@ -24,7 +24,7 @@ public class LevelScriptsTests
 		Play.Lines("wait 2");
 		intensity = sun.GetComponent<Light>().intensity;
 		Play.Lines("wait 1");
-		Assert.True(sun.transform.eulerAngles.x > 90);
+		Assert.True(Gsh.lts.toggle_sunlight);
 		Assert.True(sun.GetComponent<Light>().intensity < intensity);
 	}
 
@@ -150,15 +150,15 @@ public class LevelScriptsTests
 		Play.Level(6);
 		var drop = Named("Drop").position.z;
 		var sky = Named("SkyDome").eulerAngles.z;
-		var tire = Named("TrafficCarTire").eulerAngles.x;
+		Named("TrafficCarTire").eulerAngles = new Vector3(0, 0, 0);
 		var wheel = Larch.vehicle[0].transform.GetChild(0);
 		wheel.GetComponent<WheelCollider>().rpm = 60;
-		var wheelAngle = wheel.eulerAngles.x;
+		wheel.eulerAngles = new Vector3(0, 0, 0);
 		Play.Lines("wait 0.05");
 		Assert.Equal(drop + 4 / 60f, Named("Drop").position.z, 3);
 		Assert.Equal(sky + 4 / 120f, Named("SkyDome").eulerAngles.z, 3);
-		Assert.Equal((tire + 60) % 360, Named("TrafficCarTire").eulerAngles.x, 1);
-		Assert.Equal(wheelAngle + 24, wheel.eulerAngles.x, 1);
+		Assert.Equal(60, Named("TrafficCarTire").eulerAngles.x, 1);
+		Assert.Equal(24, wheel.eulerAngles.x, 1);
 		Assert.Equal(270, Named("Windmill").eulerAngles.x);
 	}
 
