@@ -15,13 +15,13 @@ namespace Unity.IO.Compression {
 		}
 
 		public void GetBlock(DeflateInput input, OutputBuffer output, bool isFinal ) {
-			int b5count = 0;
+			int count = 0;
 			 if (input != null) {
 				// Reserves space for the header and the bits still pending in the buffer, and caps
 				// the payload to fit the 16-bit length field.
-				b5count = System.Math.Min (input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
-				if (b5count > MaxUncompressedBlockSize - PaddingSize) {
-					b5count = MaxUncompressedBlockSize - PaddingSize;
+				count = System.Math.Min (input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
+				if (count > MaxUncompressedBlockSize - PaddingSize) {
+					count = MaxUncompressedBlockSize - PaddingSize;
 				}
 			}
 			
@@ -35,11 +35,11 @@ namespace Unity.IO.Compression {
 			output.FlushBits ();
 
 			// A null input writes an empty block with length 0.
-			WriteLenNLen ((ushort)b5count, output);
+			WriteLenNLen ((ushort)count, output);
 
-			if (input != null && b5count > 0) {
-				output.WriteBytes (input.Buffer, input.StartIndex, b5count);
-				input.ConsumeBytes (b5count);
+			if (input != null && count > 0) {
+				output.WriteBytes (input.Buffer, input.StartIndex, count);
+				input.ConsumeBytes (count);
 			}
 		}
 
